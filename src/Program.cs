@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Windows.Forms;
-using SD = System.Drawing;
 namespace Clip4Emacs
 {
     class Program
